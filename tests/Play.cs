@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts a new player on the menu scene and types the example's commands.</summary>
+public abstract class Play
+{
+    protected Play()
+    {
+        Scenes.Register();
+        PlayerPrefs.DeleteAll();
+        Host.key = KeyCode.None;
+        Host.tilt = new Vector3();
+        Host.quit = false;
+        Application.LoadLevel(1);
+        Host.Frame();
+    }
+
+    protected static void Do(params string[] lines)
+    {
+        foreach (var line in lines)
+            Commands.Run(line);
+    }
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
+}
