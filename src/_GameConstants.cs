@@ -18,6 +18,7 @@ public class _GameConstants : MonoBehaviour {
   void Start () {
 		score = 0;
 		Mistakes = 0;
+		heatlh = 100;
      ObjectiveText1 = "You have to use seat belt everytime before Start Game and Always use indicators whenever you want to turn your vehicle.";
      ObjectiveText2 = "你必须在每次开车前系好安全带，并且转弯变道的时候都要用灯光指示。";
   }

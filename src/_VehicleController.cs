@@ -193,7 +193,7 @@ public class _VehicleController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-
+		_GameConstants.heatlh = 100 - InputScript.target.damage;
 
 		
 	}

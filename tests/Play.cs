@@ -25,6 +25,10 @@ public abstract class Play
             Commands.Run(line);
     }
 
+    /// <summary>Loads the lesson, skips the objective and resumes from the level's intro panel.</summary>
+    protected static void Lesson(int level = 1) =>
+        Do("UIManager OnLevel " + level, "wait 0.1", "GameManager SkipClick", "wait 2.5", "GameManager OnResume");
+
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
     protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
