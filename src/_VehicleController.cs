@@ -164,11 +164,6 @@ public class _VehicleController : MonoBehaviour {
 			GameObject.FindGameObjectWithTag ("Steer").SetActive (false);
 
 		}
-		// Hidden here, so the finds just below see them as inactive. GameObject.Find skips
-		// inactive objects, so those lookups only succeed if another active "High" and "Low"
-		// exist.
-		GameObject.Find ("High").gameObject.SetActive (false);
-		GameObject.Find ("Low").gameObject.SetActive (false);
 		// Cached because GameObject.Find cannot reach these once Start hides them.
 		LeftIndicators = GameObject.Find ("LeftIndicators");
 		RightIndicators = GameObject.Find ("RightIndicators");
