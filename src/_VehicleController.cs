@@ -189,7 +189,7 @@ public class _VehicleController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		_GameConstants.heatlh = 100 - InputScript.target.damage;
-
+		_GameConstants.turn = InputScript.target.steerAngle;
 		
 	}
 	public void OnAccelDown(){

@@ -1,0 +1,69 @@
+using Xunit;
+
+public class ScoringTests : Play
+{
+    /// <summary>Runs frames until the blinker check, every 4 s, shows its next message.</summary>
+    static void NextCheck()
+    {
+        for (int i = 0; i < 300 && Shown("IndicatorsWarning"); i++)
+            Do("wait 0.02");
+        for (int i = 0; i < 300 && !Shown("IndicatorsWarning"); i++)
+            Do("wait 0.02");
+    }
+
+    static void Scored(int score, int mistakes, string message)
+    {
+        Assert.Equal(score, _GameConstants.score);
+        Assert.Equal(mistakes, _GameConstants.Mistakes);
+        Assert.Equal(message, Text("IndicatorsWarning"));
+    }
+
+    [Fact]
+    public void TurnsScoreTheBlinkerOfTheirSideAndNotHazards()
+    {
+        Lesson();
+        Do("VehicleController OnRightDown");
+        NextCheck();
+        Scored(-30, 1, "Wrong Blinker useage -30 XP");
+        Do("VehicleController OnRightIndicator");
+        NextCheck();
+        Scored(0, 1, "Good Blinker useage +30 XP");
+        Do("VehicleController OnleftDown");
+        NextCheck();
+        Scored(-30, 2, "Wrong Blinker useage -30 XP");
+        Do("VehicleController OnLeftIndicator");
+        NextCheck();
+        Scored(0, 2, "Good Blinker useage +30 XP");
+        Do("VehicleController OnLeftIndicator", "VehicleController OnWarningClick");
+        NextCheck();
+        Scored(-30, 3, "Wrong Blinker useage -30 XP");
+    }
+
+    [Fact]
+    public void ThrottleWithoutTheBeltCostsOnceAndTheBeltPaysOnce()
+    {
+        Lesson();
+        Do("VehicleController OnAccelDown");
+        Assert.Equal(-100, _GameConstants.score);
+        Assert.Equal(1, _GameConstants.Mistakes);
+        Assert.Equal("You don't use Seat Belt -100 XP. Press button to wear.", Text("Beltwarning"));
+        Do("VehicleController OnAccelUp", "VehicleController OnAccelDown");
+        Assert.Equal(-100, _GameConstants.score);
+        Assert.Equal("You don't use Seat Belt. Press button to wear.", Text("Beltwarning"));
+        Do("VehicleController OnSeatBeltClick", "VehicleController OnSeatBeltClick");
+        Assert.Equal(0, _GameConstants.score);
+        Assert.Equal("Seatbelt used +100 XP", Text("Beltwarning"));
+        Do("wait 2.1");
+        Assert.False(Shown("Beltwarning"));
+    }
+
+    [Fact]
+    public void FreeModeScoresNothing()
+    {
+        Do("UIManager OnMode 1");
+        Lesson();
+        Do("VehicleController OnAccelDown", "VehicleController OnRightDown", "wait 5", "VehicleController OnSeatBeltClick");
+        Assert.Equal(0, _GameConstants.score);
+        Assert.False(Shown("Beltwarning") || Shown("IndicatorsWarning"));
+    }
+}
