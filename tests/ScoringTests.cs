@@ -11,32 +11,24 @@ public class ScoringTests : Play
             Do("wait 0.02");
     }
 
-    static void Scored(int score, int mistakes, string message)
-    {
-        Assert.Equal(score, _GameConstants.score);
-        Assert.Equal(mistakes, _GameConstants.Mistakes);
-        Assert.Equal(message, Text("IndicatorsWarning"));
-    }
-
     [Fact]
     public void TurnsScoreTheBlinkerOfTheirSideAndNotHazards()
     {
+        const string wrong = "Wrong Blinker useage -30 XP", good = "Good Blinker useage +30 XP";
         Lesson();
-        Do("VehicleController OnRightDown");
-        NextCheck();
-        Scored(-30, 1, "Wrong Blinker useage -30 XP");
-        Do("VehicleController OnRightIndicator");
-        NextCheck();
-        Scored(0, 1, "Good Blinker useage +30 XP");
-        Do("VehicleController OnleftDown");
-        NextCheck();
-        Scored(-30, 2, "Wrong Blinker useage -30 XP");
-        Do("VehicleController OnLeftIndicator");
-        NextCheck();
-        Scored(0, 2, "Good Blinker useage +30 XP");
-        Do("VehicleController OnLeftIndicator", "VehicleController OnWarningClick");
-        NextCheck();
-        Scored(-30, 3, "Wrong Blinker useage -30 XP");
+        foreach (var (taps, score, mistakes, message) in new[] {
+            ("VehicleController OnRightDown", -30, 1, wrong),
+            ("VehicleController OnRightIndicator", 0, 1, good),
+            ("VehicleController OnleftDown", -30, 2, wrong),
+            ("VehicleController OnLeftIndicator", 0, 2, good),
+            ("VehicleController OnLeftIndicator;VehicleController OnWarningClick", -30, 3, wrong) })
+        {
+            Do(taps.Split(';'));
+            NextCheck();
+            Assert.Equal(score, _GameConstants.score);
+            Assert.Equal(mistakes, _GameConstants.Mistakes);
+            Assert.Equal(message, Text("IndicatorsWarning"));
+        }
     }
 
     [Fact]
