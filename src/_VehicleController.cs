@@ -190,7 +190,8 @@ public class _VehicleController : MonoBehaviour {
 	void Update () {
 		_GameConstants.heatlh = 100 - InputScript.target.damage;
 		_GameConstants.turn = InputScript.target.steerAngle;
-		
+		if (PlayerPrefs.GetInt ("mode") == (int)ControlMode.simple)
+			InputScript.target.steerInput = Mathf.Clamp (Input.acceleration.x * _GameConstants.TiltSenstivity, -1, 1);
 	}
 	public void OnAccelDown(){
 		if(PlayerPrefs.GetInt("free") != 1)
