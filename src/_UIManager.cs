@@ -214,7 +214,7 @@ public class _UIManager : MonoBehaviour {
 			Application.LoadLevel (2);
 		} else if (LevelNum == 4 && lastunlock >= 4) {
 			Loading.SetActive (true);
-			Application.LoadLevel (1);
+			Application.LoadLevel (2);
 
 		} else if (LevelNum == 5 && lastunlock >= 5) {
 			Loading.SetActive (true);

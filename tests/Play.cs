@@ -31,5 +31,15 @@ public abstract class Play
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
+    /// <summary>How many of the object's children are shown.</summary>
+    protected static int Lit(string name)
+    {
+        var stars = GameObject.Find(name).transform;
+        int lit = 0;
+        for (int i = 0; i < stars.childCount; i++)
+            lit += stars.GetChild(i).gameObject.activeSelf ? 1 : 0;
+        return lit;
+    }
+
     protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 }
