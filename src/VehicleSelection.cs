@@ -82,7 +82,7 @@ public class VehicleSelection : MonoBehaviour {
         	 previousVehicle.SetActive(false);
         	  Buy_Button.SetActive(false);
         	  VehicleSelectButton.SetActive(true);
-           
+        	  PlayerPrefs.SetInt("VehicleId",vehicleId);
         }
     }
     else
