@@ -40,4 +40,36 @@ public class ShowroomTests : Play
         Do("VehicleSelection OnPreviousVehicle");
         Stats("350 HP", "400 NM", "浅蓝", "1550 KG", "15000");
     }
+
+    [Fact]
+    public void BuyingTakesTheXpAndTooLittleShowsTheRefusalForThreeSeconds()
+    {
+        PlayerPrefs.SetInt("XP", 6000);
+        Do("UIManager OnRestart", "UIManager Menu vehicles", "VehicleSelection OnNextVehicle", "VehicleSelection OnBuyClick");
+        Assert.True(Shown("SufficientBuy"));
+        Assert.Equal("5000 XP", Text("BuyText"));
+        Assert.False(Shown("InActive1") || Shown("InActive2"));
+        Do("VehicleSelection BuyButton");
+        Assert.Equal(1000, _GameConstants.TotalXps);
+        Assert.Equal(1000, PlayerPrefs.GetInt("XP"));
+        Assert.Equal(1, PlayerPrefs.GetInt("car1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("VehicleId"));
+        Assert.True(Shown("SelectButton"));
+        Assert.False(Shown("SufficientBuy"));
+
+        Do("VehicleSelection OnNextVehicle", "VehicleSelection OnBuyClick", "VehicleSelection BuyButton");
+        Assert.True(Shown("BuyDialog"));
+        Assert.False(Shown("SufficientBuy"));
+        Assert.Equal(1000, _GameConstants.TotalXps);
+        Assert.Equal(0, PlayerPrefs.GetInt("car2"));
+        Do("wait 2.9");
+        Assert.True(Shown("BuyDialog"));
+        Do("wait 0.2");
+        Assert.False(Shown("BuyDialog"));
+        Assert.True(Shown("InActive1") && Shown("InActive2"));
+
+        Do("VehicleSelection OnBuyClick", "VehicleSelection Buycancel");
+        Assert.False(Shown("SufficientBuy"));
+        Assert.True(Shown("InActive1") && Shown("InActive2"));
+    }
 }
