@@ -184,13 +184,12 @@ namespace UnityEngine
     public class Collider : Component { }
     public class Collision { }
 
-    /// <summary>Plays nothing; it keeps the clip and whether it is playing.</summary>
+    /// <summary>Plays nothing; it keeps the clip.</summary>
     public class AudioSource : Component
     {
         public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 }
