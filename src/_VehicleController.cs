@@ -420,6 +420,7 @@ public class _VehicleController : MonoBehaviour {
 			rightind = false;
 			RightOn.SetActive (false);
 			LeftOn.SetActive (false);
+			WarningOn.SetActive (false);
 			
 			LeftOff.SetActive (true);
 			RightOff.SetActive (true);

@@ -27,8 +27,11 @@ public class DashboardTests : Play
         Assert.False(AnyShown("LeftOn", "RightOn"));
         Do("wait 0.4");
         Assert.False(AnyShown("WarningOn", "LeftIndicators", "RightIndicators"));
+        Do("wait 0.4");
+        Assert.True(Shown("WarningOn"));
         Do("VehicleController OnWarningClick", "wait 1");
         Assert.False(AnyShown("WarningOn", "LeftIndicators", "RightIndicators"));
+        Assert.True(Shown("WarningOff"));
     }
 
     [Fact]
