@@ -51,6 +51,7 @@ public class _VehicleController : MonoBehaviour {
 	void Awake(){
 		StopAllCoroutines ();
 		BeltScore = false;
+		_GameConstants.turn = 0;
 		// Needs an object named "MainController" carrying VehicleStandardInput; the throttle,
 		// steering and reset handlers all go through it.
 		InputScript = GameObject.Find ("MainController").GetComponent<VehicleStandardInput> ();

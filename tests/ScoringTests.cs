@@ -29,6 +29,12 @@ public class ScoringTests : Play
             Assert.Equal(mistakes, _GameConstants.Mistakes);
             Assert.Equal(message, Text("IndicatorsWarning"));
         }
+
+        // Restarted while still steering left: the new lesson's first check reads the new car.
+        Do("GameManager OnPauseClick", "GameManager OnRestart", "wait 1");
+        Assert.False(Shown("IndicatorsWarning"));
+        Assert.Equal(0, _GameConstants.score);
+        Assert.Equal(0, _GameConstants.Mistakes);
     }
 
     [Fact]
