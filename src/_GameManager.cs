@@ -132,7 +132,7 @@ public class _GameManager : MonoBehaviour {
             // ShowTutorialClick still run afterwards.
             for (int x = 0; x < length && !skip; x++)
             {
-                test = " " + _GameConstants.ObjectiveText1[x];
+                test = "" + _GameConstants.ObjectiveText1[x];
                 TutorialText.text = TutorialText.text + test;
                 // Set on every step because the scene is frozen on entry, and waiting in real game
                 // time needs a nonzero scale.
@@ -145,7 +145,7 @@ public class _GameManager : MonoBehaviour {
             length = _GameConstants.ObjectiveText2.Length ;
             for (int x = 0; x < length && !skip; x++)
             {
-                test = " " + _GameConstants.ObjectiveText2[x];
+                test = "" + _GameConstants.ObjectiveText2[x];
                 TutorialText.text = TutorialText.text + test;
                 Time.timeScale = 1;
                 yield return new WaitForSeconds(0.13f);
@@ -279,7 +279,9 @@ public class _GameManager : MonoBehaviour {
         vc.Beltwarning.SetActive(false);
         vc.IndicatorsWarning.SetActive(false);
 
-        // Steps lastunlock up by one, with 6 as the ceiling; any other value is left as it is.
+        // Clearing the furthest unlocked level steps lastunlock up by one, with 6 as the ceiling; a
+        // replayed earlier level or any other value leaves it as it is.
+        if (PlayerPrefs.GetInt("level") == PlayerPrefs.GetInt("lastunlock"))
         if (PlayerPrefs.GetInt("lastunlock") == 1)
         {
             PlayerPrefs.SetInt("lastunlock", 2);

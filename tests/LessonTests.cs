@@ -16,7 +16,7 @@ public class LessonTests : Play
         Assert.Equal(270, car.transform.eulerAngles.y);
         Assert.Same(car.transform, GameObject.Find("Main Camera").GetComponent<VehicleCameraController>().target);
         Assert.Same(car.GetComponent<VehicleController>(), GameObject.Find("MainController").GetComponent<VehicleStandardInput>().target);
-        Assert.StartsWith(" Y o u", Text("TutorialText"));
+        Assert.StartsWith("You ", Text("TutorialText"));
 
         Do("GameManager SkipClick");
         Assert.Equal(_GameConstants.ObjectiveText1, Text("TutorialText"));

@@ -31,6 +31,15 @@ public class ProgressTests : Play
     }
 
     [Fact]
+    public void AReplayedEarlierLevelUnlocksNothing()
+    {
+        PlayerPrefs.SetInt("lastunlock", 3);
+        Lesson(2);
+        Do("VehicleController OnSeatBeltClick", "enter Checkpoint1", "enter Checkpoint2", "enter Checkpoint3");
+        Cleared(600, 2, 1600, 3, "score2", 600);
+    }
+
+    [Fact]
     public void ALowerScoreKeepsTheBestAndTheLastLevelLeadsToTheMenu()
     {
         PlayerPrefs.SetInt("lastunlock", 6);
