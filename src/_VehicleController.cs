@@ -344,11 +344,14 @@ public class _VehicleController : MonoBehaviour {
 		StopCoroutine ("RightIndi");
 		rightind = false;
 		warning = false;
+		WarningOn.SetActive (false);
+		WarningOff.SetActive (true);
 		RightIndicators.SetActive (false);
 		RightOff.SetActive (true);
 		RightOn.SetActive (false);
 		if (leftind == false) {
 			leftind = true;
+			StopCoroutine ("LeftIndi");
 			StartCoroutine ("LeftIndi");
 		} else if (leftind == true) {
 			StopCoroutine ("LeftIndi");
@@ -364,11 +367,14 @@ public class _VehicleController : MonoBehaviour {
 		StopCoroutine ("LeftIndi");
 		leftind = false;
 		warning = false;
+		WarningOn.SetActive (false);
+		WarningOff.SetActive (true);
 		LeftIndicators.SetActive (false);
 		LeftOff.SetActive (true);
 		LeftOn.SetActive (false);
 		if (rightind == false) {
 			rightind = true;
+			StopCoroutine ("RightIndi");
 			StartCoroutine ("RightIndi");
 		} else if (rightind == true) {
 			StopCoroutine ("RightIndi");
