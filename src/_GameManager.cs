@@ -25,7 +25,6 @@ public class _GameManager : MonoBehaviour {
     bool levelStatus;
 
     public _VehicleController vc;
-    string test=string.Empty;
     public UnityEngine.UI.Text TutorialText;
     bool skip;
     public GameObject skipButton;
@@ -132,8 +131,7 @@ public class _GameManager : MonoBehaviour {
             // ShowTutorialClick still run afterwards.
             for (int x = 0; x < length && !skip; x++)
             {
-                test = "" + _GameConstants.ObjectiveText1[x];
-                TutorialText.text = TutorialText.text + test;
+                TutorialText.text = TutorialText.text + _GameConstants.ObjectiveText1[x];
                 // Set on every step because the scene is frozen on entry, and waiting in real game
                 // time needs a nonzero scale.
                 Time.timeScale = 1;
@@ -145,8 +143,7 @@ public class _GameManager : MonoBehaviour {
             length = _GameConstants.ObjectiveText2.Length ;
             for (int x = 0; x < length && !skip; x++)
             {
-                test = "" + _GameConstants.ObjectiveText2[x];
-                TutorialText.text = TutorialText.text + test;
+                TutorialText.text = TutorialText.text + _GameConstants.ObjectiveText2[x];
                 Time.timeScale = 1;
                 yield return new WaitForSeconds(0.13f);
             }
