@@ -154,12 +154,12 @@ public class _VehicleController : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("mode") == 0) {
 			GameObject.FindGameObjectWithTag ("LF").SetActive (false);
 
-		} else if (PlayerPrefs.GetInt ("mode") == 1) {
+		} else if (PlayerPrefs.GetInt ("mode") == (int)ControlMode.simple) {
 			GameObject.FindGameObjectWithTag ("LF").SetActive (false);
 
 			GameObject.FindGameObjectWithTag ("Steer").SetActive (false);
 
-		} else if (PlayerPrefs.GetInt ("mode") == 2) {
+		} else if (PlayerPrefs.GetInt ("mode") == (int)ControlMode.touch) {
 			GameObject.FindGameObjectWithTag ("LF").SetActive (true);
 
 			GameObject.FindGameObjectWithTag ("Steer").SetActive (false);
